@@ -1,0 +1,102 @@
+using Torvoza.Fgs.Agent;
+using Torvoza.Core;
+
+namespace Torvoza.Eip
+{
+    /// <summary>
+    /// Keeps the stock reserved for a sorting job from expiring by refreshing its timestamp on a
+    /// background worker until stopped.
+    /// </summary>
+    public class UpdateOccupyStockCenter
+    {
+        private OccupyStockBillType _BillType;
+
+        private System.ComponentModel.BackgroundWorker _BackWorder = new System.ComponentModel.BackgroundWorker();
+
+        public UpdateOccupyStockCenter()
+        {
+            _BackWorder.WorkerSupportsCancellation = true;
+            _BackWorder.DoWork += new System.ComponentModel.DoWorkEventHandler(this._BackWorder_DoWork);
+        }
+
+        private string _UserNo = "";
+        public string UserNo
+        {
+            set { _UserNo = value; }
+        }
+
+        public OccupyStockBillType BillType
+        {
+            set { _BillType = value; }
+        }
+
+        private string _RegisterKey = "";
+        public string RegisterKey
+        {
+            set { _RegisterKey = value; }
+        }
+
+        private int _Interval = 1;
+        public int Interval
+        {
+            set { _Interval = value; }
+        }
+
+        private void _BackWorder_ProgressChanged(
+                    object sender,
+                    System.ComponentModel.ProgressChangedEventArgs e)
+        {
+        }
+
+        private void _BackWorder_DoWork(
+                    object sender,
+                    System.ComponentModel.DoWorkEventArgs e)
+        {
+            // A zero or negative interval falls back to the configured option, then to one minute,
+            // so the sleep below is never zero or negative.
+            if (_Interval <= 0)
+                _Interval = ConvertService.ConvertToInt(CacheManager.GetOption("UpdateOccupyStockInterval"));
+            if (_Interval <= 0)
+                _Interval = 1;
+
+            while (true)
+            {
+                // Cancellation is only checked once per cycle, so a stop can take up to a full
+                // interval to take effect.
+                if (_BackWorder.CancellationPending)
+                {
+                    e.Cancel = true;
+                    return;
+                }
+
+                // Refresh errors are swallowed so one failed update does not end the loop.
+                try
+                {
+                    // Only Sorting bills are refreshed; any other bill type just sleeps.
+                    if (_BillType == OccupyStockBillType.Sorting)
+                        OccupyStock.UpdateOccupyStockDateTime("Sorting", _RegisterKey, _UserNo);
+                }
+                catch
+                {
+                }
+
+                // Interval is in minutes; 2 gives 120000 ms.
+                System.Threading.Thread.Sleep(_Interval * 60 * 1000);
+            }
+        }
+
+        public void StartUpdateOccupyStock()
+        {
+            // A second start while running is ignored, since RunWorkerAsync throws on a busy
+            // worker.
+            if (!this._BackWorder.IsBusy)
+            {
+                this._BackWorder.RunWorkerAsync();
+            }
+        }
+        public void StopUpdateOccupyStock()
+        {
+            this._BackWorder.CancelAsync();
+        }
+    }
+}
