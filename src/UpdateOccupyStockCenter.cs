@@ -36,6 +36,8 @@ namespace Torvoza.Eip
             set { _RegisterKey = value; }
         }
 
+        private volatile bool _Stopped;
+
         private int _Interval = 1;
         public int Interval
         {
@@ -63,7 +65,7 @@ namespace Torvoza.Eip
             {
                 // Cancellation is only checked once per cycle, so a stop can take up to a full
                 // interval to take effect.
-                if (_BackWorder.CancellationPending)
+                if (_BackWorder.CancellationPending && _Stopped)
                 {
                     e.Cancel = true;
                     return;
@@ -88,7 +90,8 @@ namespace Torvoza.Eip
         public void StartUpdateOccupyStock()
         {
             // A second start while running is ignored, since RunWorkerAsync throws on a busy
-            // worker.
+            // worker; one after a stop keeps the worker running.
+            _Stopped = false;
             if (!this._BackWorder.IsBusy)
             {
                 this._BackWorder.RunWorkerAsync();
@@ -96,6 +99,7 @@ namespace Torvoza.Eip
         }
         public void StopUpdateOccupyStock()
         {
+            _Stopped = true;
             this._BackWorder.CancelAsync();
         }
     }

@@ -3,7 +3,7 @@ using Xunit;
 namespace Torvoza.Eip.Tests
 {
     /// <summary>
-    /// Drives UpdateOccupyStockCenter as a caller does; a refresh is the line the OccupyStock stand-in writes.
+    /// A refresh of UpdateOccupyStockCenter is the line the OccupyStock stand-in writes.
     /// </summary>
     public class UpdateOccupyStockCenterTests
     {
@@ -50,12 +50,16 @@ namespace Torvoza.Eip.Tests
         }
 
         [Fact]
-        public async System.Threading.Tasks.Task StopEndsRefreshes()
+        public async System.Threading.Tasks.Task StopEndsRefreshesAndStartAfterStopResumes()
         {
             UpdateOccupyStockCenter center = await Start(OccupyStockBillType.Sorting, "KSTOP", 1);
             center.StopUpdateOccupyStock();
+            UpdateOccupyStockCenter restarted = await Start(OccupyStockBillType.Sorting, "KRESTART", 1);
+            restarted.StopUpdateOccupyStock();
+            restarted.StartUpdateOccupyStock();
             await System.Threading.Tasks.Task.Delay(63000);
             Assert.Single(Refreshes("KSTOP"));
+            Assert.Equal(2, Refreshes("KRESTART").Length);
         }
 
         [Fact]
