@@ -11,12 +11,12 @@ namespace Torvoza.Eip
     {
         private OccupyStockBillType _BillType;
 
-        private System.ComponentModel.BackgroundWorker _BackWorder = new System.ComponentModel.BackgroundWorker();
+        private System.ComponentModel.BackgroundWorker _BackWorker = new System.ComponentModel.BackgroundWorker();
 
         public UpdateOccupyStockCenter()
         {
-            _BackWorder.WorkerSupportsCancellation = true;
-            _BackWorder.DoWork += new System.ComponentModel.DoWorkEventHandler(this._BackWorder_DoWork);
+            _BackWorker.WorkerSupportsCancellation = true;
+            _BackWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this._BackWorker_DoWork);
         }
 
         private string _UserNo = "";
@@ -44,13 +44,13 @@ namespace Torvoza.Eip
             set { _Interval = value; }
         }
 
-        private void _BackWorder_ProgressChanged(
+        private void _BackWorker_ProgressChanged(
                     object sender,
                     System.ComponentModel.ProgressChangedEventArgs e)
         {
         }
 
-        private void _BackWorder_DoWork(
+        private void _BackWorker_DoWork(
                     object sender,
                     System.ComponentModel.DoWorkEventArgs e)
         {
@@ -65,7 +65,7 @@ namespace Torvoza.Eip
             {
                 // Cancellation is only checked once per cycle, so a stop can take up to a full
                 // interval to take effect.
-                if (_BackWorder.CancellationPending && _Stopped)
+                if (_BackWorker.CancellationPending && _Stopped)
                 {
                     e.Cancel = true;
                     return;
@@ -92,15 +92,15 @@ namespace Torvoza.Eip
             // A second start while running is ignored, since RunWorkerAsync throws on a busy
             // worker; one after a stop keeps the worker running.
             _Stopped = false;
-            if (!this._BackWorder.IsBusy)
+            if (!this._BackWorker.IsBusy)
             {
-                this._BackWorder.RunWorkerAsync();
+                this._BackWorker.RunWorkerAsync();
             }
         }
         public void StopUpdateOccupyStock()
         {
             _Stopped = true;
-            this._BackWorder.CancelAsync();
+            this._BackWorker.CancelAsync();
         }
     }
 }
