@@ -16,7 +16,7 @@ namespace Torvoza.Eip
         public UpdateOccupyStockCenter()
         {
             _BackWorker.WorkerSupportsCancellation = true;
-            _BackWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this._BackWorker_DoWork);
+            _BackWorker.DoWork += _BackWorker_DoWork;
         }
 
         private string _UserNo = "";
